@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
+using pMatchGlyco_1._1;
 
 namespace pMatchGlyco_1._0
 {

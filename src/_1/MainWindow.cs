@@ -21,6 +21,10 @@ namespace pMatchGlyco_1._1
     {
 
         private System.Threading.Thread threadOne;
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
         private void Window_loaded(object sender, RoutedEventArgs e)
         {
             //Construction pMatchGlyco Lib
