@@ -423,9 +423,14 @@ namespace pMatchGlyco_1._1
                         ProductTolTextBox.Text = dic["library_product_ion_tolerance"];
                         ThetaTextBox.Text = dic["theta"];
 
-                        // The file's Y-ion list only ever ticks boxes and never unticks them. The
-                        // boxes were all ticked when SetDefaultParam re-checked the search box, so
-                        // an entry missing from the list stays ticked.
+                        // Every Y-ion box is unticked first, so only the ions the file lists end
+                        // up ticked.
+                        Y0CheckBox.IsChecked = false;
+                        Y1CheckBox.IsChecked = false;
+                        Y2CheckBox.IsChecked = false;
+                        Y3CheckBox.IsChecked = false;
+                        Y4CheckBox.IsChecked = false;
+                        Y5CheckBox.IsChecked = false;
                         string added_Y_ions = dic["added_Y_ions"];
                         string[] addlist = added_Y_ions.Split(',');
                         foreach (string para in addlist)
@@ -458,8 +463,11 @@ namespace pMatchGlyco_1._1
                         }
                         RelativeIntensityTextBox.Text = dic["Y_ion_relative_intensity"];
 
-                        // The motif list, like the Y-ion list, only sets boxes to checked. Motifs
-                        // left out of the file therefore remain checked after loading.
+                        // The motif boxes are unticked first in the same way.
+                        NXC_CheckBox.IsChecked = false;
+                        NXS_CheckBox.IsChecked = false;
+                        NXT_CheckBox.IsChecked = false;
+                        NXV_CheckBox.IsChecked = false;
                         string N_glycan_motifs = dic["N_glycan_motifs"];
                         string[] nlist = N_glycan_motifs.Split(',');
                         foreach (string para in nlist)
@@ -900,9 +908,9 @@ namespace pMatchGlyco_1._1
                         output += "Y5,";
                     }
                     // This drops the trailing comma after the last Y ion, turning
-                    // "added_Y_ions=Y0,Y2," into "added_Y_ions=Y0,Y2". If no box is ticked, it
-                    // removes the '=' instead.
-                    output=output.Substring(0,output.Length-1);
+                    // "added_Y_ions=Y0,Y2," into "added_Y_ions=Y0,Y2". If no box is ticked, the
+                    // list is written empty as "added_Y_ions=".
+                    output=output.TrimEnd(',');
                     output += "\r\n";
 
                     output += "Y_ion_relative_intensity=";
@@ -926,10 +934,9 @@ namespace pMatchGlyco_1._1
                     {
                         output += "NXV,";
                     }
-                    // This strips the trailing comma from the motif list the same way. Validation
-                    // requires at least one motif when search is on, so this normally removes a
-                    // comma.
-                    output = output.Substring(0, output.Length - 1);
+                    // This strips the trailing comma from the motif list the same way; with no
+                    // motif ticked it is written as "N_glycan_motifs=".
+                    output = output.TrimEnd(',');
                     output += "\r\n";
 
                     //...library_filename
