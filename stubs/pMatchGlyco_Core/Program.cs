@@ -13,10 +13,10 @@ namespace pMatchGlyco_Core
         {
             // redirectCMD writes the parameter file path as the first line of standard input and
             // drops the first line of output, so the path is echoed back first.
-            string paramFile = Console.ReadLine() ?? "";
+            string paramFile = (Console.ReadLine() ?? "").Trim();
             Console.WriteLine(paramFile);
 
-            if (paramFile.Trim().Length == 0)
+            if (paramFile.Length == 0)
             {
                 Console.WriteLine("No parameter file was given.");
                 return 1;
@@ -25,7 +25,7 @@ namespace pMatchGlyco_Core
             Dictionary<string, string> param = new Dictionary<string, string>();
             try
             {
-                foreach (string line in File.ReadAllLines(paramFile.Trim()))
+                foreach (string line in File.ReadAllLines(paramFile))
                 {
                     string tmpLine = line.Trim();
                     int index = tmpLine.IndexOf('=');
