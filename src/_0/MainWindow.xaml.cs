@@ -314,6 +314,10 @@ namespace pMatchGlyco_1._0
         /// </summary>
         private void RunButton_Click(object sender, RoutedEventArgs e)
         {
+            // A click while an engine run is still going starts no second one.
+            if (threadOne != null && threadOne.IsAlive)
+                return;
+
             try
             {
                 this.StatusBarTextBlock.Text = "Ready";
@@ -346,17 +350,15 @@ namespace pMatchGlyco_1._0
                 // Show save file dialog box 
                 if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    // Only a confirmed dialog sets a new parameter file; on cancel the run still
-                    // goes ahead with whatever m_strParamFile held before, which is null if
-                    // nothing was saved or chosen yet.
+                    // Only a confirmed dialog sets a new parameter file, and the engine starts
+                    // only once that file is written; a cancelled dialog or a failed save ends the
+                    // run here.
                     this.m_strParamFile = saveFileDialog.FileName;
 
                     // Save Parameters
-                    SaveParameters();
+                    if (SaveParameters())
+                        pMatchGlycoRun();
                 }
-
-                // Called whether or not the dialog was confirmed.
-                pMatchGlycoRun();
             }
             catch (Exception ex)
             {
@@ -396,6 +398,10 @@ namespace pMatchGlyco_1._0
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.CreateNoWindow = true;
             p.Start();
+            // Standard error is read as it arrives and shown with the output, so a full error
+            // pipe cannot stall the engine.
+            p.ErrorDataReceived += (sender, e) => { if (e.Data != null) this.ConsoleTextBox.Dispatcher.BeginInvoke(new Action<TextBox, String>(updateTb), this.ConsoleTextBox, e.Data + "\r\n"); };
+            p.BeginErrorReadLine();
 
             // The engine reads the parameter file path as the first line of its standard input, so
             // m_strParamFile must hold a saved file before the thread starts.
@@ -530,9 +536,9 @@ namespace pMatchGlyco_1._0
                     if (tmpLine2.IndexOf('=') == -1)
                         continue;
 
-                    // Split breaks at every '=', so only the text before the second '=' is kept as
-                    // the value; "a=b=c" gives value "b".
-                    string[] tmpLineQue = tmpLine2.Split('=');
+                    // Split breaks at the first '=' only, so a value may hold '='; "a=b=c" gives
+                    // value "b=c".
+                    string[] tmpLineQue = tmpLine2.Split(new char[] { '=' }, 2);
 
                     string name = tmpLineQue[0].Trim(new char[] { '\r', '\n', '\t', ' ' });
                     string value = tmpLineQue[1].Trim(new char[] { '\r', '\n', '\t', ' ' });
@@ -894,16 +900,15 @@ namespace pMatchGlyco_1._0
                 // Construction
                 // Product Tolerance
                 double productTolTextBoxDouble;
-                // Only text that parses as a number is range-checked; text that fails to parse
-                // passes this check.
-                if (Double.TryParse(ProductTolTextBox.Text, out productTolTextBoxDouble) && productTolTextBoxDouble < 0)
+                // Text that does not parse as a number fails each check as an out-of-range value.
+                if (!Double.TryParse(ProductTolTextBox.Text, out productTolTextBoxDouble) || productTolTextBoxDouble < 0)
                 {
                     falseMsg = "The \" Product Tolerance\" in \"Library Construction Parameters\" section should be >=0!";
                     return falseMsg;
                 }
 
                 // Theta 
-                if (Double.TryParse(ThetaTextBox.Text, out productTolTextBoxDouble) && (productTolTextBoxDouble < 0 || productTolTextBoxDouble > 1))
+                if (!Double.TryParse(ThetaTextBox.Text, out productTolTextBoxDouble) || (productTolTextBoxDouble < 0 || productTolTextBoxDouble > 1))
                 {
                     falseMsg = "The \"Theta\" in \"Library Construction Parameters\" section should be in [0,1]!";
                     return falseMsg;
@@ -935,21 +940,21 @@ namespace pMatchGlyco_1._0
                 // Precursor Tolerance
                 double productTolTextBoxDouble;
                 // Zero passes, since only values below 0 are rejected.
-                if (Double.TryParse(PrecursorTolTextBox.Text, out productTolTextBoxDouble) && productTolTextBoxDouble < 0)
+                if (!Double.TryParse(PrecursorTolTextBox.Text, out productTolTextBoxDouble) || productTolTextBoxDouble < 0)
                 {
                     falseMsg = "The \"Precursor Tolerance\" in \"GlycoPeptide Spectral Precision\" section should be >0!";
                     return falseMsg;
                 }
 
                 // Product Tolerance
-                if (Double.TryParse(ProductTolTextBox2.Text, out productTolTextBoxDouble) && productTolTextBoxDouble < 0)
+                if (!Double.TryParse(ProductTolTextBox2.Text, out productTolTextBoxDouble) || productTolTextBoxDouble < 0)
                 {
                     falseMsg = "The \"Product Tolerance\" in \"GlycoPeptide Spectral Precision\" section should be >0!";
                     return falseMsg;
                 }
 
                 // Minimal Nmber of Peptide Ions
-                if (Double.TryParse(MinPepIonTextBox.Text, out productTolTextBoxDouble) && productTolTextBoxDouble < 0)
+                if (!Double.TryParse(MinPepIonTextBox.Text, out productTolTextBoxDouble) || productTolTextBoxDouble < 0)
                 {
                     falseMsg = "The \"Minimal Number of Peptide Ions\" in \"Search Parameters\" section should be >0!";
                     return falseMsg;
@@ -970,12 +975,10 @@ namespace pMatchGlyco_1._0
         }
 
         // Save the parameters of pMatchGlyco. Automatic detect the input block.
-        public void SaveParameters()
+        public bool SaveParameters()
         {
             try
             {
-                // CreateText overwrites an existing file at this path.
-                System.IO.StreamWriter sw = System.IO.File.CreateText(this.m_strParamFile);
                 string sStr = "";
 
                 // Construction
@@ -1155,14 +1158,17 @@ namespace pMatchGlyco_1._0
                 {
                     sStr += "no\r\n";
                 }
-                // WriteLine adds one more line break after the text already built.
-                sw.WriteLine(sStr);
-                sw.Close();
+                // CreateText overwrites an existing file at this path, and the writer is closed
+                // even when writing fails. WriteLine adds one more line break after the text
+                // already built.
+                using (System.IO.StreamWriter sw = System.IO.File.CreateText(this.m_strParamFile))
+                    sw.WriteLine(sStr);
+                return true;
             }
             catch (System.IO.IOException Exception)
             {
                 MessageBox.Show("An IOException has been thrown!\n" + Exception.Message);
-                return;
+                return false;
             }
         }
         #endregion

@@ -216,6 +216,8 @@ namespace pMatchGlyco_1._1
         }
         private void RunButton_Click(object sender, RoutedEventArgs e)
         {
+            // A click while an engine run is still going starts no second one.
+            if (threadOne != null && threadOne.IsAlive) return;
             try
             {
                 StatusBarTextBlock.Text = "Ready";
@@ -229,11 +231,10 @@ namespace pMatchGlyco_1._1
                 if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     m_strParamFile = sfd.FileName;
-                    SaveParameters();
+                    // The engine runs only on a saved parameter file; a cancelled dialog or a
+                    // failed save ends the run here.
+                    if (SaveParameters()) pMatchGlycoRun();
                 }
-                // The engine runs even when the save dialog is cancelled, using the last saved
-                // parameter path.
-                pMatchGlycoRun();
             }
             catch (Exception ex)
             {
@@ -245,8 +246,6 @@ namespace pMatchGlyco_1._1
         private void pMatchGlycoRun()
         {
             ConsoleTextBox.Text = "";
-            // A new thread is started on every Run click, and nothing stops a second engine run
-            // from starting while one is already going.
             threadOne = new Thread(new ThreadStart(redirectCMD));
             threadOne.Start();
         }
@@ -271,9 +270,12 @@ namespace pMatchGlyco_1._1
             process.StartInfo.RedirectStandardError = true;
             process.StartInfo.CreateNoWindow = true;
             process.Start();
+            // Standard error is read as it arrives and shown with the output, so a full error
+            // pipe cannot stall the engine.
+            process.ErrorDataReceived += (sender, e) => { if (e.Data != null) ConsoleTextBox.Dispatcher.BeginInvoke(new Action<System.Windows.Controls.TextBox, string>(updateTb), ConsoleTextBox, e.Data + "\r\n"); };
+            process.BeginErrorReadLine();
 
-            // If the save dialog in RunButton_Click was cancelled, this sends whatever path was
-            // saved before, which is null on a first run.
+            // RunButton_Click starts this only after the parameter file is saved.
             process.StandardInput.WriteLine(m_strParamFile);// echo print in output
 
             StreamReader ro = process.StandardOutput;
@@ -333,10 +335,9 @@ namespace pMatchGlyco_1._1
                     // SaveParameters writes ("[construction]", "[search]") never become keys.
                     if (!line.Equals(string.Empty) && line.Substring(0, 1) != "#" && line.Substring(0, 1) != "[" && line.IndexOf('=') != -1)
                     {
-                        // Only the first '=' split matters, because pare[1] is taken and any
-                        // further '=' pieces are dropped. A value that itself contains '=' is cut
-                        // short at the second '='.
-                        string[] pare = line.Split('=');
+                        // Only the first '=' splits, so a value that itself contains '=' is kept
+                        // whole.
+                        string[] pare = line.Split(new char[] { '=' }, 2);
                         string key = pare[0].Trim(new Char[] { '\r', '\n', '\t', ' ' });
                         string value = pare[1].Trim(new Char[] { '\r', '\n', '\t', ' ' });
                         // Add throws on a duplicate key, so a parameter file that repeats a key
@@ -724,18 +725,15 @@ namespace pMatchGlyco_1._1
             int strlen;
 
             if (m_bConstruction){
-                // Each range check applies only when the text parses as a number, so non-numeric
-                // input passes validation and is written to the file unchanged.
-                if (double.TryParse(ProductTolTextBox.Text, out a))
-                if (a < 0)
+                // Text that does not parse as a number fails each range check.
+                if (!double.TryParse(ProductTolTextBox.Text, out a) || a < 0)
                 {
                     warn_msg_ = "The \" Product Tolerance\" in \"Library Construction Parameters\" section should be >=0!";
                     return warn_msg_;
                 }
 
 
-                if (double.TryParse(ThetaTextBox.Text, out a))
-                if (a < 0 || a > 1)
+                if (!double.TryParse(ThetaTextBox.Text, out a) || a < 0 || a > 1)
                 {
                     warn_msg_ = "The \"Theta\" in \"Library Construction Parameters\" section should be in [0,1]!";
                     return warn_msg_;
@@ -764,27 +762,23 @@ namespace pMatchGlyco_1._1
                     warn_msg_ = "The \"Library Name\" in \"De-Glycopeptide Library\" section should end with \".pmlib\"!";
                     return warn_msg_;
                 }
-                if (double.TryParse(RelativeIntensityTextBox.Text, out a))
-                if (a < 0 || a > 1)
+                if (!double.TryParse(RelativeIntensityTextBox.Text, out a) || a < 0 || a > 1)
                 {
                     warn_msg_ = "The \"Relative Intensity\" in \" Y Ions Added Into Library\" section should be in the interval of [0,1]!";
                     return warn_msg_;
                 }
-                if (double.TryParse(PrecursorTolTextBox.Text, out a))
-                if (a <0){
+                if (!double.TryParse(PrecursorTolTextBox.Text, out a) || a <0){
                     warn_msg_ = "The \"Precursor Tolerance\" in \"GlycoPeptide Spectral Precision\" section should be >0!";
                     return warn_msg_;
                 }
-                if (double.TryParse(ProductTolTextBox2.Text, out a))
-                if (a < 0)
+                if (!double.TryParse(ProductTolTextBox2.Text, out a) || a < 0)
                 {
                     warn_msg_ = "The \"Product Tolerance\" in \"GlycoPeptide Spectral Precision\" section should be >0!";
                     return warn_msg_;
                 }
 
 
-                if (double.TryParse(MinPepIonTextBox.Text, out a))
-                if (a < 0)
+                if (!double.TryParse(MinPepIonTextBox.Text, out a) || a < 0)
                 {
                     warn_msg_ = "The \"Minimal Number of Peptide Ions\" in \"Search Parameters\" section should be >0!";
                     return warn_msg_;
@@ -806,16 +800,14 @@ namespace pMatchGlyco_1._1
         /// <summary>
         /// Writes the parameter file at m_strParamFile in the key=value layout that Open_Click
         /// parses and the core engine reads. The construction keys are written only when
-        /// construction is enabled.
+        /// construction is enabled. Returns whether the file was written.
         /// </summary>
-        public void SaveParameters( )
+        public bool SaveParameters( )
         {
             try
             {
-                // The file is created before any output is built. The whole text is written in one
-                // call at the end, so an exception other than IOException leaves an empty file and
-                // an open writer.
-                StreamWriter sw = File.CreateText(m_strParamFile);
+                // The whole text is built first, and the file is created and written in one call at
+                // the end; the writer is closed even when writing fails.
                 string output = "";
 
                 //output message in construction section
@@ -1019,12 +1011,13 @@ namespace pMatchGlyco_1._1
                 {
                     output += "no\r\n";
                 }
-                sw.WriteLine(output);
-                sw.Close( );
+                using (StreamWriter sw = File.CreateText(m_strParamFile)) sw.WriteLine(output);
+                return true;
             }
             catch (IOException e)
             {
                 System.Windows.MessageBox.Show("An IOException has been thrown!\n" + e.Message);
+                return false;
             }
         }
 
