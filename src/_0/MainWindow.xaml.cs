@@ -398,9 +398,11 @@ namespace pMatchGlyco_1._0
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.CreateNoWindow = true;
             p.Start();
+            // to update the textbox, invoke a new thread.
+            Action<TextBox, String> updateTextBox = new Action<TextBox, String>(updateTb);
             // Standard error is read as it arrives and shown with the output, so a full error
             // pipe cannot stall the engine.
-            p.ErrorDataReceived += (sender, e) => { if (e.Data != null) this.ConsoleTextBox.Dispatcher.BeginInvoke(new Action<TextBox, String>(updateTb), this.ConsoleTextBox, e.Data + "\r\n"); };
+            p.ErrorDataReceived += (sender, e) => { if (e.Data != null) this.ConsoleTextBox.Dispatcher.BeginInvoke(updateTextBox, this.ConsoleTextBox, e.Data + "\r\n"); };
             p.BeginErrorReadLine();
 
             // The engine reads the parameter file path as the first line of its standard input, so
@@ -412,9 +414,6 @@ namespace pMatchGlyco_1._0
             // This first line of output is read here and never passed to the text box; only the
             // lines after it reach the console.
             string strline = sr.ReadLine();      
-
-            // to update the textbox, invoke a new thread.
-            Action<TextBox, String> updateTextBox = new Action<TextBox, String>(updateTb);
 
             // Runs on the worker thread, so each line goes to the text box through the dispatcher
             // rather than by touching the control directly.

@@ -270,9 +270,10 @@ namespace pMatchGlyco_1._1
             process.StartInfo.RedirectStandardError = true;
             process.StartInfo.CreateNoWindow = true;
             process.Start();
+            Action<System.Windows.Controls.TextBox, string> ac = updateTb;
             // Standard error is read as it arrives and shown with the output, so a full error
             // pipe cannot stall the engine.
-            process.ErrorDataReceived += (sender, e) => { if (e.Data != null) ConsoleTextBox.Dispatcher.BeginInvoke(new Action<System.Windows.Controls.TextBox, string>(updateTb), ConsoleTextBox, e.Data + "\r\n"); };
+            process.ErrorDataReceived += (sender, e) => { if (e.Data != null) ConsoleTextBox.Dispatcher.BeginInvoke(ac, ConsoleTextBox, e.Data + "\r\n"); };
             process.BeginErrorReadLine();
 
             // RunButton_Click starts this only after the parameter file is saved.
@@ -285,7 +286,6 @@ namespace pMatchGlyco_1._1
             // console box.
             string line = ro.ReadLine();
 
-            Action<System.Windows.Controls.TextBox, string> ac = updateTb;
             while (!ro.EndOfStream)
             {
                 line = ro.ReadLine() + "\r\n";

@@ -16,12 +16,6 @@ namespace pMatchGlyco_Core
             string paramFile = (Console.ReadLine() ?? "").Trim();
             Console.WriteLine(paramFile);
 
-            if (paramFile.Length == 0)
-            {
-                Console.WriteLine("No parameter file was given.");
-                return 1;
-            }
-
             Dictionary<string, string> param = new Dictionary<string, string>();
             try
             {
