@@ -116,7 +116,7 @@ namespace pMatchGlyco_1._0
         /// <summary>
         /// Remove spec in the list of SpecListListBox.
         /// </summary>
-        private void removeSpecListButtoe_Click(object sender, RoutedEventArgs e)
+        private void removeSpecListButton_Click(object sender, RoutedEventArgs e)
         {
             // Removing the item also drops it from SelectedItems, so the loop ends once every
             // selected entry is gone.
@@ -1197,7 +1197,7 @@ namespace pMatchGlyco_1._0
             this.SpecListFormatComboBox.IsEnabled = this.m_bConstruction;
             this.SpecListListBox.IsEnabled = this.m_bConstruction;
             this.addSpecListButton.IsEnabled = this.m_bConstruction;
-            this.removeSpecListButtoe.IsEnabled = this.m_bConstruction;
+            this.removeSpecListButton.IsEnabled = this.m_bConstruction;
             this.clearSpecListButton.IsEnabled = this.m_bConstruction;
             this.ProductTolTextBox.IsEnabled = this.m_bConstruction;
             this.ProductTolUnitComboBox.IsEnabled = this.m_bConstruction;

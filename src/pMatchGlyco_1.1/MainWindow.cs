@@ -80,7 +80,7 @@ namespace pMatchGlyco_1._1
             else { formatText = "txt"; }
             AddSpecificFormatFileListToListBox(prefix, formatText, SpecListListBox);
         }
-        private void removeSpecListButtoe_Click(object sender, RoutedEventArgs e)
+        private void removeSpecListButton_Click(object sender, RoutedEventArgs e)
         {
             // Items are removed one at a time until nothing is selected, because SelectedItem
             // moves to the next selected item after each removal.
@@ -1026,7 +1026,7 @@ namespace pMatchGlyco_1._1
             SpecListFormatComboBox.IsEnabled = m_bConstruction;
             SpecListListBox.IsEnabled = m_bConstruction;
             addSpecListButton.IsEnabled = m_bConstruction;
-            removeSpecListButtoe.IsEnabled = m_bConstruction;
+            removeSpecListButton.IsEnabled = m_bConstruction;
             clearSpecListButton.IsEnabled = m_bConstruction;
 
             ProductTolTextBox.IsEnabled = m_bConstruction;
