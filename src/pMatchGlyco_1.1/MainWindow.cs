@@ -28,7 +28,7 @@ namespace pMatchGlyco_1._1
         private void Window_loaded(object sender, RoutedEventArgs e)
         {
             //Construction pMatchGlyco Lib
-             ConstructLibraryCheckBox.IsChecked=(bool?)true;
+             ConstructLibraryCheckBox.IsChecked=true;
              // The flags are set directly as well as through the checkbox, so validation and
              // saving work even if the Checked event fires before the handlers are ready or does
              // not fire at all.
@@ -45,7 +45,7 @@ namespace pMatchGlyco_1._1
             //Library Query Parameters2
               LibNameTextBox2.Text = "Output.pmlib";
             //De-gly peptide query setting
-              IdentifyGlycopeptideCheckBox.IsChecked = (bool?)true;
+              IdentifyGlycopeptideCheckBox.IsChecked = true;
               m_bSearch = true;
             //Y Ion Add
               RelativeIntensityTextBox.Text = "0.4";
@@ -357,7 +357,7 @@ namespace pMatchGlyco_1._1
                 switch (dic["construction"].ToUpper())
                 {
                     case "YES":
-                        ConstructLibraryCheckBox.IsChecked = (bool?)true;
+                        ConstructLibraryCheckBox.IsChecked = true;
                         switch (dic["identification_format"].ToUpper())
                         {
                             case ("PBUILD"):
@@ -503,7 +503,7 @@ namespace pMatchGlyco_1._1
                         LibNameTextBox.Text = library_path_file_copy.Substring(lib_name_index_copy + 1, library_path_file_copy.Length - lib_name_index_copy - 1);
                         break;
                     case "NO":
-                        ConstructLibraryCheckBox.IsChecked = (bool?)false;
+                        ConstructLibraryCheckBox.IsChecked = false;
                         break;
                     default:
                         break;
@@ -511,7 +511,7 @@ namespace pMatchGlyco_1._1
                 switch (dic["search"].ToUpper())
                 {
                     case ("YES"):
-                        IdentifyGlycopeptideCheckBox.IsChecked = (bool?)true;
+                        IdentifyGlycopeptideCheckBox.IsChecked = true;
                         string library_path_file = dic["input_speclib_filename"];
                         int lib_name_index = library_path_file.LastIndexOf("\\");
                         LibPathTextBox2.Text = library_path_file.Substring(0, lib_name_index);
@@ -575,7 +575,7 @@ namespace pMatchGlyco_1._1
 
                         break;
                     case ("NO"):
-                        IdentifyGlycopeptideCheckBox.IsChecked = (bool?)false;
+                        IdentifyGlycopeptideCheckBox.IsChecked = false;
                         break;
                     default:
                         break;
@@ -1098,7 +1098,7 @@ namespace pMatchGlyco_1._1
         private delegate void SetTextCallback(string text);
         private void DefaultLibParamButton_Click(object sender, RoutedEventArgs e)
         {
-            ConstructLibraryCheckBox.IsChecked = (bool?)true;
+            ConstructLibraryCheckBox.IsChecked = true;
             SpecListFormatComboBox.SelectedIndex = 0;
             SpecListListBox.Items.Clear();
             ProductTolTextBox.Text = "";
@@ -1113,7 +1113,7 @@ namespace pMatchGlyco_1._1
 
         private void DefaultQueryParamButton_Click(object sender, RoutedEventArgs e)
         {
-            IdentifyGlycopeptideCheckBox.IsChecked = (bool?)true;
+            IdentifyGlycopeptideCheckBox.IsChecked = true;
             LibNameTextBox2.Text = "Output.pmlib";
             LibPathTextBox2.Text = "";
             RelativeIntensityTextBox.Text = "0.4";
@@ -1132,7 +1132,7 @@ namespace pMatchGlyco_1._1
         /// DefaultQueryParamButton_Click leaves alone.
         /// </summary>
         private void SetDefaultParam() {
-            ConstructLibraryCheckBox.IsChecked = (bool?)true;
+            ConstructLibraryCheckBox.IsChecked = true;
             SpecListFormatComboBox.SelectedIndex = 0;
             SpecListListBox.Items.Clear();
             ProductTolTextBox.Text = "";
@@ -1144,7 +1144,7 @@ namespace pMatchGlyco_1._1
             LibNameTextBox.Text = "Output.pmlib";
             LibPathTextBox.Text = "";
 
-            IdentifyGlycopeptideCheckBox.IsChecked = (bool?)true;
+            IdentifyGlycopeptideCheckBox.IsChecked = true;
             LibNameTextBox2.Text = "Output.pmlib";
             LibPathTextBox2.Text = "";
             RelativeIntensityTextBox.Text = "0.4";
