@@ -704,9 +704,6 @@ namespace pMatchGlyco_1._0
                             ProductTolTextBox2.Text = tmpDic["query_product_ion_tolerance"];
                             MinPepIonTextBox.Text = tmpDic["minimal_peptide_ions"];
 
-                            // This first assignment is overwritten a few lines down with the
-                            // directory part only.
-                            FilePathTextBox.Text = tmpDic["output_result_filename"];
                             string tmpResFilename = tmpDic["output_result_filename"];
                             // As with the library path, a value with no backslash makes Substring
                             // throw.

@@ -385,8 +385,7 @@ namespace pMatchGlyco_1._1
                             }
                         }
                         int library_datasetnumber = Convert.ToInt32(dic["library_dataset_number"]);
-                        string dataformat = dic["library_dataset_format"].ToUpper();
-                        switch (dataformat)
+                        switch (dic["library_dataset_format"].ToUpper())
                         {
                             case ("MGF"):
                                 FormatComboBox.SelectedIndex = 0;
@@ -562,10 +561,6 @@ namespace pMatchGlyco_1._1
                         }
                         ProductTolTextBox2.Text = dic["query_product_ion_tolerance"];
                         MinPepIonTextBox.Text = dic["minimal_peptide_ions"];
-                        // This assignment is overwritten a few lines below by the directory part
-                        // alone.
-                        FilePathTextBox.Text = dic["output_result_filename"];
-                        
                         string result_path_file = dic["output_result_filename"];
                         // The same last-backslash split is used for the result file. With
                         // "D:\res\Result.txt" the path is "D:\res" and the name is "Result.txt".
