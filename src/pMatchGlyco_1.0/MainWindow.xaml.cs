@@ -17,7 +17,7 @@ namespace pMatchGlyco_1._0
     /// </summary>
     public partial class MainWindow : Window
     {
-        Thread threadOne;
+        Thread engineThread;
 
         public MainWindow()
         {
@@ -315,7 +315,7 @@ namespace pMatchGlyco_1._0
         private void RunButton_Click(object sender, RoutedEventArgs e)
         {
             // A click while an engine run is still going starts no second one.
-            if (threadOne != null && threadOne.IsAlive)
+            if (engineThread != null && engineThread.IsAlive)
                 return;
 
             try
@@ -374,8 +374,8 @@ namespace pMatchGlyco_1._0
         private void pMatchGlycoRun()
         {
             this.ConsoleTextBox.Text = "";
-            threadOne = new Thread(redirectCMD);
-            threadOne.Start();
+            engineThread = new Thread(redirectCMD);
+            engineThread.Start();
         }
 
         // redirect the standard output and standard error output from cmd to textbox,
@@ -895,16 +895,16 @@ namespace pMatchGlyco_1._0
             {
                 // Construction
                 // Product Tolerance
-                double productTolTextBoxDouble;
+                double value;
                 // Text that does not parse as a number fails each check as an out-of-range value.
-                if (!Double.TryParse(ProductTolTextBox.Text, out productTolTextBoxDouble) || productTolTextBoxDouble < 0)
+                if (!Double.TryParse(ProductTolTextBox.Text, out value) || value < 0)
                 {
                     falseMsg = "The \" Product Tolerance\" in \"Library Construction Parameters\" section should be >=0!";
                     return falseMsg;
                 }
 
                 // Theta 
-                if (!Double.TryParse(ThetaTextBox.Text, out productTolTextBoxDouble) || (productTolTextBoxDouble < 0 || productTolTextBoxDouble > 1))
+                if (!Double.TryParse(ThetaTextBox.Text, out value) || (value < 0 || value > 1))
                 {
                     falseMsg = "The \"Theta\" in \"Library Construction Parameters\" section should be in [0,1]!";
                     return falseMsg;
@@ -934,23 +934,23 @@ namespace pMatchGlyco_1._0
                 }
 
                 // Precursor Tolerance
-                double productTolTextBoxDouble;
+                double value;
                 // Zero passes, since only values below 0 are rejected.
-                if (!Double.TryParse(PrecursorTolTextBox.Text, out productTolTextBoxDouble) || productTolTextBoxDouble < 0)
+                if (!Double.TryParse(PrecursorTolTextBox.Text, out value) || value < 0)
                 {
                     falseMsg = "The \"Precursor Tolerance\" in \"GlycoPeptide Spectral Precision\" section should be >0!";
                     return falseMsg;
                 }
 
                 // Product Tolerance
-                if (!Double.TryParse(ProductTolTextBox2.Text, out productTolTextBoxDouble) || productTolTextBoxDouble < 0)
+                if (!Double.TryParse(ProductTolTextBox2.Text, out value) || value < 0)
                 {
                     falseMsg = "The \"Product Tolerance\" in \"GlycoPeptide Spectral Precision\" section should be >0!";
                     return falseMsg;
                 }
 
                 // Minimal Nmber of Peptide Ions
-                if (!Double.TryParse(MinPepIonTextBox.Text, out productTolTextBoxDouble) || productTolTextBoxDouble < 0)
+                if (!Double.TryParse(MinPepIonTextBox.Text, out value) || value < 0)
                 {
                     falseMsg = "The \"Minimal Number of Peptide Ions\" in \"Search Parameters\" section should be >0!";
                     return falseMsg;
@@ -1102,11 +1102,11 @@ namespace pMatchGlyco_1._0
                     int specFileNumber2 = 0;
                     string specPaths2 = "";
 
-                    foreach (string deglycoSpec in this.DataFileListListBox2.Items)
+                    foreach (string glycoSpec in this.DataFileListListBox2.Items)
                     {
                         ++specFileNumber2;
                         specPaths2 += "query_dataset_pathname_" + specFileNumber2.ToString() + "=";
-                        specPaths2 += deglycoSpec + "\r\n";
+                        specPaths2 += glycoSpec + "\r\n";
                     }
                     sStr += "query_dataset_number=" + specFileNumber2.ToString();
                     sStr += "\r\n";
@@ -1161,9 +1161,9 @@ namespace pMatchGlyco_1._0
                     sw.WriteLine(sStr);
                 return true;
             }
-            catch (System.IO.IOException Exception)
+            catch (System.IO.IOException ex)
             {
-                MessageBox.Show("An IOException has been thrown!\n" + Exception.Message);
+                MessageBox.Show("An IOException has been thrown!\n" + ex.Message);
                 return false;
             }
         }

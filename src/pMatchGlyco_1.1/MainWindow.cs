@@ -20,7 +20,7 @@ namespace pMatchGlyco_1._1
     public partial class MainWindow : Window
     {
 
-        private System.Threading.Thread threadOne;
+        private System.Threading.Thread engineThread;
         public MainWindow()
         {
             InitializeComponent();
@@ -217,7 +217,7 @@ namespace pMatchGlyco_1._1
         private void RunButton_Click(object sender, RoutedEventArgs e)
         {
             // A click while an engine run is still going starts no second one.
-            if (threadOne != null && threadOne.IsAlive) return;
+            if (engineThread != null && engineThread.IsAlive) return;
             try
             {
                 StatusBarTextBlock.Text = "Ready";
@@ -246,8 +246,8 @@ namespace pMatchGlyco_1._1
         private void pMatchGlycoRun()
         {
             ConsoleTextBox.Text = "";
-            threadOne = new Thread(new ThreadStart(redirectCMD));
-            threadOne.Start();
+            engineThread = new Thread(new ThreadStart(redirectCMD));
+            engineThread.Start();
         }
         /// <summary>
         /// Runs on a worker thread. The core executable is looked up in the current directory and
@@ -270,31 +270,31 @@ namespace pMatchGlyco_1._1
             process.StartInfo.RedirectStandardError = true;
             process.StartInfo.CreateNoWindow = true;
             process.Start();
-            Action<System.Windows.Controls.TextBox, string> ac = updateTb;
+            Action<System.Windows.Controls.TextBox, string> updateTextBox = updateTb;
             // Standard error is read as it arrives and shown with the output, so a full error
             // pipe cannot stall the engine.
-            process.ErrorDataReceived += (sender, e) => { if (e.Data != null) ConsoleTextBox.Dispatcher.BeginInvoke(ac, ConsoleTextBox, e.Data + "\r\n"); };
+            process.ErrorDataReceived += (sender, e) => { if (e.Data != null) ConsoleTextBox.Dispatcher.BeginInvoke(updateTextBox, ConsoleTextBox, e.Data + "\r\n"); };
             process.BeginErrorReadLine();
 
             // RunButton_Click starts this only after the parameter file is saved.
             process.StandardInput.WriteLine(m_strParamFile);// echo print in output
 
-            StreamReader ro = process.StandardOutput;
+            StreamReader sr = process.StandardOutput;
 
             // The first output line is read and thrown away; the inline comment says the engine
             // echoes the input path here. From the second line on, output is forwarded to the
             // console box.
-            string line = ro.ReadLine();
+            string line = sr.ReadLine();
 
-            while (!ro.EndOfStream)
+            while (!sr.EndOfStream)
             {
-                line = ro.ReadLine() + "\r\n";
-                ConsoleTextBox.Dispatcher.BeginInvoke(ac, ConsoleTextBox, line);
+                line = sr.ReadLine() + "\r\n";
+                ConsoleTextBox.Dispatcher.BeginInvoke(updateTextBox, ConsoleTextBox, line);
             }
 
             process.WaitForExit();
             process.Close();
-            ro.Close();
+            sr.Close();
         }
         /// <summary>
         /// Runs on the UI thread. The status text follows keywords in the engine output, and the
@@ -337,9 +337,9 @@ namespace pMatchGlyco_1._1
                     {
                         // Only the first '=' splits, so a value that itself contains '=' is kept
                         // whole.
-                        string[] pare = line.Split(new char[] { '=' }, 2);
-                        string key = pare[0].Trim(new Char[] { '\r', '\n', '\t', ' ' });
-                        string value = pare[1].Trim(new Char[] { '\r', '\n', '\t', ' ' });
+                        string[] pair = line.Split(new char[] { '=' }, 2);
+                        string key = pair[0].Trim(new Char[] { '\r', '\n', '\t', ' ' });
+                        string value = pair[1].Trim(new Char[] { '\r', '\n', '\t', ' ' });
                         // Add throws on a duplicate key, so a parameter file that repeats a key
                         // cannot be loaded.
                         dic.Add(key, value);
@@ -492,14 +492,14 @@ namespace pMatchGlyco_1._1
                         }
 
                         DatabasePathTextBox.Text = dic["protein_database"];
-                        string library_path_file_copy = dic["output_speclib_filename"];
+                        string library_path_file = dic["output_speclib_filename"];
                         // The library path is split at the last backslash. With a value like
                         // "C:\lib\Output.pmlib" the path becomes "C:\lib" and the name becomes
                         // "Output.pmlib". A value with no backslash gives -1, and Substring(0, -1)
                         // throws.
-                        int lib_name_index_copy = library_path_file_copy.LastIndexOf("\\");
-                        LibPathTextBox.Text = library_path_file_copy.Substring(0, lib_name_index_copy);
-                        LibNameTextBox.Text = library_path_file_copy.Substring(lib_name_index_copy + 1, library_path_file_copy.Length - lib_name_index_copy - 1);
+                        int lib_name_index = library_path_file.LastIndexOf("\\");
+                        LibPathTextBox.Text = library_path_file.Substring(0, lib_name_index);
+                        LibNameTextBox.Text = library_path_file.Substring(lib_name_index + 1, library_path_file.Length - lib_name_index - 1);
                         break;
                     case "NO":
                         ConstructLibraryCheckBox.IsChecked = false;
@@ -716,19 +716,19 @@ namespace pMatchGlyco_1._1
         private string IsInputValid( )
         {
             string warn_msg_ = "";
-            double a;
+            double value;
             int strlen;
 
             if (m_bConstruction){
                 // Text that does not parse as a number fails each range check.
-                if (!double.TryParse(ProductTolTextBox.Text, out a) || a < 0)
+                if (!double.TryParse(ProductTolTextBox.Text, out value) || value < 0)
                 {
                     warn_msg_ = "The \" Product Tolerance\" in \"Library Construction Parameters\" section should be >=0!";
                     return warn_msg_;
                 }
 
 
-                if (!double.TryParse(ThetaTextBox.Text, out a) || a < 0 || a > 1)
+                if (!double.TryParse(ThetaTextBox.Text, out value) || value < 0 || value > 1)
                 {
                     warn_msg_ = "The \"Theta\" in \"Library Construction Parameters\" section should be in [0,1]!";
                     return warn_msg_;
@@ -757,23 +757,23 @@ namespace pMatchGlyco_1._1
                     warn_msg_ = "The \"Library Name\" in \"De-Glycopeptide Library\" section should end with \".pmlib\"!";
                     return warn_msg_;
                 }
-                if (!double.TryParse(RelativeIntensityTextBox.Text, out a) || a < 0 || a > 1)
+                if (!double.TryParse(RelativeIntensityTextBox.Text, out value) || value < 0 || value > 1)
                 {
                     warn_msg_ = "The \"Relative Intensity\" in \" Y Ions Added Into Library\" section should be in the interval of [0,1]!";
                     return warn_msg_;
                 }
-                if (!double.TryParse(PrecursorTolTextBox.Text, out a) || a <0){
+                if (!double.TryParse(PrecursorTolTextBox.Text, out value) || value <0){
                     warn_msg_ = "The \"Precursor Tolerance\" in \"GlycoPeptide Spectral Precision\" section should be >0!";
                     return warn_msg_;
                 }
-                if (!double.TryParse(ProductTolTextBox2.Text, out a) || a < 0)
+                if (!double.TryParse(ProductTolTextBox2.Text, out value) || value < 0)
                 {
                     warn_msg_ = "The \"Product Tolerance\" in \"GlycoPeptide Spectral Precision\" section should be >0!";
                     return warn_msg_;
                 }
 
 
-                if (!double.TryParse(MinPepIonTextBox.Text, out a) || a < 0)
+                if (!double.TryParse(MinPepIonTextBox.Text, out value) || value < 0)
                 {
                     warn_msg_ = "The \"Minimal Number of Peptide Ions\" in \"Search Parameters\" section should be >0!";
                     return warn_msg_;
